@@ -80,23 +80,23 @@ public class Food : MonoBehaviour
             
             if(Doneness < 0.2f)
             {
-                GameController.Instance.TriggerMessge("NOT COOKED",Color.red);
+                GameController.Instance.TriggerMessage("NOT COOKED",Color.red);
                 // errors is the life count shown as Lives, and the game ends when it reaches 0.
                 GameController.Instance.errors--;
             }
             else if(Doneness < 0.5f)
             {
-                GameController.Instance.TriggerMessge("UNDERCOOKED",Color.red);
+                GameController.Instance.TriggerMessage("UNDERCOOKED",Color.red);
                 GameController.Instance.errors--;
             }
             else if (Doneness < 1f)
             {
-                GameController.Instance.TriggerMessge("PERFECT!", Color.green);
+                GameController.Instance.TriggerMessage("PERFECT!", Color.green);
                 GameController.Instance.score++;
             }
             else     
             {
-                GameController.Instance.TriggerMessge("BURNT",Color.red);
+                GameController.Instance.TriggerMessage("BURNT",Color.red);
                 GameController.Instance.errors--;
             }
             Destroy(gameObject);

@@ -83,7 +83,7 @@ public class GameController : MonoBehaviour
     }
 
 
-    public void TriggerMessge(string message,Color c)
+    public void TriggerMessage(string message,Color c)
     {
         msg = message;
         // The message stays for 2 seconds, then Update clears it.

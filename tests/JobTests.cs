@@ -163,7 +163,7 @@ public class JobTests
     public void MessageShowsForTwoSeconds()
     {
         Play();
-        Game.TriggerMessge("BURNT", Color.red);
+        Game.TriggerMessage("BURNT", Color.red);
         Assert.Contains("Message 0.00 3.00 \"BURNT\" RGBA(1, 0, 0, 1)", Program.Run("1.9"));
         Assert.Contains("Message 0.00 3.00 \"\"", Program.Run("0.2"));
     }
