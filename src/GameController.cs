@@ -64,7 +64,7 @@ public class GameController : MonoBehaviour
                 // Adding rather than resetting keeps the 10-second spacing when a frame overshoots
                 // zero.
                 FoodCountdown += 10;
-                GameObject o = Instantiate(PF_Food) as GameObject;
+                GameObject o = Instantiate(PF_Food);
 
                 if(Random.Range(0,2) == 0)
                 {
